@@ -1,0 +1,57 @@
+using System;
+using System.Web.Mvc;
+using Mvc3.Models;
+using System.IO;
+using System.Web;
+
+
+namespace Mvc3.Controllers
+{
+    public class ProfileController : Controller
+    {
+        // GET: /Profile/
+        Database1Entities6 db = new Database1Entities6();
+     
+        public ActionResult Index(User u)
+        {
+            return View(u);
+        }
+        [HttpPost]
+        public ActionResult UpdatePhoto(int id)
+        {
+            User u1 = db.Users.Find(id);
+            HttpPostedFileBase file = Request.Files["image"];
+            string file1 = System.IO.Path.GetFileName(file.FileName);
+            string directory = Server.MapPath("~/Images/" + file1);
+            
+            file.SaveAs(directory);
+            u1.dp = "/Images/" + file1;
+            db.SaveChanges();
+            return RedirectToAction("Index","Profile", new { id = u1.Id});
+            
+        }
+        [HttpPost]
+        public ActionResult updateValidation(int id)
+        {
+            User u = db.Users.Find(id);
+            u.Name = Request["Name"];
+            u.Password = Request["Password"];
+            u.Email = Request["Email"];
+            u.phoneNo = Request["phoneNo"] ?? "";
+            u.gender = Request["gender"];
+            u.dob = Request["dob"];
+            u.education = Request["education"];
+            if(db.SaveChanges()>0)
+            {
+                return RedirectToAction("Index", "UserHome", new { id = u.Id });
+            }
+            else
+            {
+                return RedirectToAction("updateValidation", "Profile",new { id = u.Id });
+            }
+            
+        }
+
+       
+    }
+}

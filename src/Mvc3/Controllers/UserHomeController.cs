@@ -1,0 +1,170 @@
+using System;
+using System.Linq;
+using System.IO;
+using Mvc3.Models;
+using System.Web.Mvc;
+using System.Web;
+
+namespace Mvc3.Controllers
+{
+    
+    public class UserHomeController : Controller
+    {
+        private IUser iu;
+        Database1Entities6 db = new Database1Entities6();
+        public UserHomeController(IUser i)
+        {
+            iu = i;  
+        }  
+
+       
+        public ActionResult Index()
+        {
+            int uid=int.Parse(Session["userid"].ToString());
+
+            return View(uid);
+        }
+
+        public ActionResult ViewProfile(int id)
+        {
+            User u = db.Users.Find(id);
+            return View(u);
+        }
+
+        public ViewResult Update(int id)
+        {
+           User u = db.Users.Find(id);
+
+           return View(u);
+        }
+        public ActionResult updateValidation(User u)
+        {
+           
+
+            iu.updateCheck(u);
+            ViewData["msg"] = "seccessfully Updated !";
+            return RedirectToAction("Index", "UserHome",new {id=u.Id});
+
+        }
+
+        public ActionResult UpdatePhoto(int id)
+        {
+           User u = db.Users.Find(id);
+           string[] a = DateTime.Now.ToString().Split('/');
+           string b = a[0] + a[1];
+           string[] c = a[2].Split(':');
+           b = b + c[0] + c[1] + c[2];
+           string path = @"C:\Users\Obrevia\Documents\Visual Studio 2013\Projects\Mvc3\Mvc3\Images\upload";
+           for (int i = 0; i < Request.Files.Count; i++)
+            {
+                u.dp = b + Path.GetFileName(Request.Files[i].FileName);
+                Request.Files[i].SaveAs(path + b + Path.GetFileName(Request.Files[i].FileName));
+                
+            }
+           db.SaveChanges();
+           return RedirectToAction("Update", "UserHome", new { id = u.Id });
+
+        }
+        public JsonResult Getcount(int Id)
+        {
+            int? counts = iu.getLikes(Id);
+            return Json(counts, JsonRequestBehavior.AllowGet);
+        }
+        public ActionResult addComment(int? Id)
+        {
+            int uid = int.Parse(Session["userid"].ToString());
+            string name=Session["username"].ToString();
+            Comment c = new Comment();
+            c.pid = uid;
+            c.userName = name;
+            c.commentText=Request["myarea"];
+            db.Comments.Add(c);
+            db.SaveChanges();
+            return RedirectToAction("Index");
+        }
+        public ActionResult AddLike(int? Id)
+        {
+           Database1Entities6 db1 = new Database1Entities6();
+            int uid = int.Parse(Session["userid"].ToString());
+            string name = Session["username"].ToString();
+            var v = from x in db1.Likes
+                    where x.pid == Id
+                    select x;
+            Like l1=null;
+            foreach(Like l2 in v)
+            {
+                l1 = l2;
+            }
+            
+            if(l1!=null)
+            {
+                Like c = l1;
+                c.count = c.count + 1;
+                db1.SaveChanges();
+                return RedirectToAction("Index");
+            }
+            else
+            {
+                Like c = new Like();
+                c.pid = int.Parse(Id.ToString());
+                c.count = 1; 
+                db1.Likes.Add(c);
+                db1.SaveChanges();
+                return RedirectToAction("Index");
+            }
+              
+        }
+
+        public ActionResult UpdateStatus(int id)
+        {
+            User u = db.Users.Find(id);
+            Post p = new Post();
+            p.uid = u.Id;
+            p.text = Request["status"]; 
+            db.Posts.Add(p);
+            if (db.SaveChanges() > 0)
+            {
+                return RedirectToAction("Index", "UserHome");
+            }
+            else return RedirectToAction("Index", "UserHome");
+        }
+        
+        public JsonResult updateLike()
+        {
+           
+                Like l = db.Likes.Find();
+                l.count = l.count + 1;
+
+            return Json(this,JsonRequestBehavior.AllowGet);
+
+
+        }
+        public JsonResult getStatuses(int id)
+        {
+
+            var data = db.Posts.ToList();
+            var post = new System.Collections.Generic.List<Post>();
+            foreach (Post a in data)
+            {
+                if (a.uid == id)
+                {
+                    Post p = new Post();
+                    p.Id = a.Id;
+                    p.text = a.text;
+                    p.uid = a.uid;
+                    post.Add(p);
+                }
+
+            }
+            return Json(post , JsonRequestBehavior.AllowGet);
+        }
+        public ActionResult signOut()
+        {
+            
+            return RedirectToAction("Index", "Home");
+        }     
+
+     
+      
+    }
+    }
