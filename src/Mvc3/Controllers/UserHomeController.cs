@@ -75,7 +75,7 @@ namespace Mvc3.Controllers
             int uid = int.Parse(Session["userid"].ToString());
             string name=Session["username"].ToString();
             Comment c = new Comment();
-            c.pid = uid;
+            c.pid = Id.Value;
             c.userName = name;
             c.commentText=Request["myarea"];
             db.Comments.Add(c);

@@ -31,7 +31,7 @@ namespace Mvc3.Models
         public User CheckName(User u)
         {
 
-            User us = db.Users.First(x => x.Name == u.Name);
+            User us = db.Users.FirstOrDefault(x => x.Name == u.Name);
             return us;
         }
 

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Mvc3.MvcApplication" Language="C#" %>
