@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 site=$PWD/src/Mvc3 run=$PWD/.run port=${PORT:-8080} fcgi=${FCGI_PORT:-9000}
-dotnet build -v q -nologo src/Mvc3/Mvc3.csproj > /dev/null
+out=$(dotnet build -v q -nologo src/Mvc3/Mvc3.csproj) || { echo "$out"; exit 1; }
 [ -f "$site/App_Data/Database1.sqlite" ] || sqlite3 "$site/App_Data/Database1.sqlite" < "$site/App_Data/Database1.sql"
 mkdir -p "$run"
 cat > "$run/nginx.conf" <<CONF

@@ -1,6 +1,6 @@
-// Stand-in for Ninject and Ninject.Web.Common (served nowhere): only the members NinjectWebCommon uses.
-// The kernel builds a bound type from its binding, and a concrete class through its constructor,
-// each parameter resolved the same way; what it can't build is null.
+// Stand-in for Ninject and Ninject.Web.Common (served nowhere): the members NinjectWebCommon uses.
+// The kernel builds a bound type from its binding and a class through its constructor, each parameter
+// built the same way; what it can't build is null, so MVC keeps its defaults.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,34 +11,36 @@ namespace Ninject
 {
     public interface IKernel : IDisposable
     {
-        BindingTo<T> Bind<T>();
+        Binding<T> Bind<T>();
         object Get(Type type);
     }
 
-    public class BindingTo<T>
+    public class Binding<T>
     {
-        readonly Dictionary<Type, Func<object>> bindings;
-        readonly IKernel kernel;
-        internal BindingTo(Dictionary<Type, Func<object>> bindings, IKernel kernel) { this.bindings = bindings; this.kernel = kernel; }
-        public void To<U>() where U : T { bindings[typeof(T)] = () => kernel.Get(typeof(U)); }
-        public void ToMethod(Func<IKernel, T> method) { bindings[typeof(T)] = () => method(kernel); }
+        internal Func<IKernel, object> Build;
+        public void To<U>() where U : T { Build = k => k.Get(typeof(U)); }
+        public void ToMethod(Func<IKernel, T> method) { Build = k => method(k); }
     }
 
     public class StandardKernel : IKernel
     {
-        readonly Dictionary<Type, Func<object>> bindings = new Dictionary<Type, Func<object>>();
+        readonly Dictionary<Type, Func<IKernel, object>> bindings = new Dictionary<Type, Func<IKernel, object>>();
 
-        public BindingTo<T> Bind<T>() { return new BindingTo<T>(bindings, this); }
+        public Binding<T> Bind<T>()
+        {
+            var binding = new Binding<T>();
+            bindings[typeof(T)] = k => binding.Build(k);
+            return binding;
+        }
 
         public object Get(Type type)
         {
-            Func<object> binding;
-            if (bindings.TryGetValue(type, out binding)) return binding();
+            if (bindings.ContainsKey(type)) return bindings[type](this);
             if (!type.IsClass || type.IsAbstract || type.ContainsGenericParameters) return null;
             foreach (var ctor in type.GetConstructors().OrderByDescending(c => c.GetParameters().Length))
             {
                 var args = ctor.GetParameters().Select(p => Get(p.ParameterType)).ToArray();
-                if (args.All(a => a != null)) return ctor.Invoke(args);
+                if (!args.Contains(null)) return ctor.Invoke(args);
             }
             return null;
         }
@@ -60,11 +62,7 @@ namespace Ninject.Web.Common
             DependencyResolver.SetResolver(kernel.Get, t => new[] { kernel.Get(t) }.Where(o => o != null));
         }
 
-        public void ShutDown()
-        {
-            if (kernel != null) kernel.Dispose();
-            kernel = null;
-        }
+        public void ShutDown() { kernel.Dispose(); }
     }
 
     public class OnePerRequestHttpModule : IHttpModule

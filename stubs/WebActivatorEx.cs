@@ -1,6 +1,6 @@
 // Stand-in for WebActivatorEx (served nowhere): its two assembly attributes, and what makes them act.
-// ASP.NET runs Run before the application starts; it calls each PreApplicationStartMethod of the
-// assemblies in bin, and each ApplicationShutdownMethod when the application's domain unloads.
+// ASP.NET runs Run before the application starts; it calls each PreApplicationStartMethod found in
+// the site's assemblies, and each ApplicationShutdownMethod when the application's domain unloads.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -13,16 +13,14 @@ namespace WebActivatorEx
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public class PreApplicationStartMethodAttribute : Attribute
     {
-        public Type Type { get; private set; }
-        public string Method { get; private set; }
-        public PreApplicationStartMethodAttribute(Type type, string method) { Type = type; Method = method; }
-        internal void Invoke() { Type.GetMethod(Method, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null); }
+        readonly MethodInfo method;
+        public PreApplicationStartMethodAttribute(Type type, string name) { method = type.GetMethod(name); }
+        internal void Invoke() { method.Invoke(null, null); }
     }
 
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public class ApplicationShutdownMethodAttribute : PreApplicationStartMethodAttribute
     {
-        public ApplicationShutdownMethodAttribute(Type type, string method) : base(type, method) { }
+        public ApplicationShutdownMethodAttribute(Type type, string name) : base(type, name) { }
     }
 
     public static class ActivationManager
