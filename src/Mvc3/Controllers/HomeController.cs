@@ -29,7 +29,9 @@ namespace Mvc3.Controllers
             iu.singup(user);
             Session["username"] = user.Name;
             Session["userid"] = user.Id;
-            return RedirectToAction("Index", "Profile", user);
+            var values = new System.Web.Routing.RouteValueDictionary(user);
+            values.Remove("Password");
+            return RedirectToAction("Index", "Profile", values);
         }
         [HttpPost]
         public ActionResult validateUser(User u)
@@ -54,7 +56,8 @@ namespace Mvc3.Controllers
         {
             
             
-                return Json(iu.CheckName(u), JsonRequestBehavior.AllowGet);
+                User us = iu.CheckName(u);
+                return Json(us == null ? null : new { us.Id, us.Name }, JsonRequestBehavior.AllowGet);
             
         }
 

@@ -19,9 +19,11 @@ namespace Mvc3.Controllers
         [HttpPost]
         public ActionResult UpdatePhoto(int id)
         {
+            if (!Equals(Session["userid"], id)) return new HttpStatusCodeResult(403);
             User u1 = db.Users.Find(id);
             HttpPostedFileBase file = Request.Files["image"];
             string file1 = System.IO.Path.GetFileName(file.FileName);
+            if (Array.IndexOf(new[] { ".png", ".jpg", ".jpeg", ".gif" }, Path.GetExtension(file1).ToLower()) < 0) return new HttpStatusCodeResult(415);
             string directory = Server.MapPath("~/Images/" + file1);
             
             file.SaveAs(directory);
@@ -33,6 +35,7 @@ namespace Mvc3.Controllers
         [HttpPost]
         public ActionResult updateValidation(int id)
         {
+            if (!Equals(Session["userid"], id)) return new HttpStatusCodeResult(403);
             User u = db.Users.Find(id);
             u.Name = Request["Name"];
             u.Password = Request["Password"];
@@ -47,7 +50,7 @@ namespace Mvc3.Controllers
             }
             else
             {
-                return RedirectToAction("updateValidation", "Profile",new { id = u.Id });
+                return RedirectToAction("Update", "UserHome",new { id = u.Id });
             }
             
         }

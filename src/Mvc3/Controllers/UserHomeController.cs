@@ -20,6 +20,7 @@ namespace Mvc3.Controllers
        
         public ActionResult Index()
         {
+            if (Session["userid"] == null) return RedirectToAction("Index", "Home");
             int uid=int.Parse(Session["userid"].ToString());
 
             return View(uid);
@@ -31,14 +32,16 @@ namespace Mvc3.Controllers
             return View(u);
         }
 
-        public ViewResult Update(int id)
+        public ActionResult Update(int id)
         {
+            if (!Equals(Session["userid"], id)) return new HttpStatusCodeResult(403);
            User u = db.Users.Find(id);
 
            return View(u);
         }
         public ActionResult updateValidation(User u)
         {
+            if (!Equals(Session["userid"], u.Id)) return new HttpStatusCodeResult(403);
            
 
             iu.updateCheck(u);
@@ -49,15 +52,17 @@ namespace Mvc3.Controllers
 
         public ActionResult UpdatePhoto(int id)
         {
+           if (!Equals(Session["userid"], id)) return new HttpStatusCodeResult(403);
            User u = db.Users.Find(id);
-           string[] a = DateTime.Now.ToString().Split('/');
+           string[] a = DateTime.Now.ToString("MM/dd/yyyyHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture).Split('/');
            string b = a[0] + a[1];
            string[] c = a[2].Split(':');
            b = b + c[0] + c[1] + c[2];
-           string path = @"C:\Users\Obrevia\Documents\Visual Studio 2013\Projects\Mvc3\Mvc3\Images\upload";
+           string path = Server.MapPath("~/Images/");
            for (int i = 0; i < Request.Files.Count; i++)
             {
-                u.dp = b + Path.GetFileName(Request.Files[i].FileName);
+                if (Array.IndexOf(new[] { ".png", ".jpg", ".jpeg", ".gif" }, Path.GetExtension(Request.Files[i].FileName).ToLower()) < 0) return new HttpStatusCodeResult(415);
+                u.dp = "/Images/" + b + Path.GetFileName(Request.Files[i].FileName);
                 Request.Files[i].SaveAs(path + b + Path.GetFileName(Request.Files[i].FileName));
                 
             }
@@ -84,7 +89,7 @@ namespace Mvc3.Controllers
         }
         public ActionResult AddLike(int? Id)
         {
-           Database1Entities6 db1 = new Database1Entities6();
+           Database1Entities6 db1 = db;
             int uid = int.Parse(Session["userid"].ToString());
             string name = Session["username"].ToString();
             var v = from x in db1.Likes
@@ -117,6 +122,7 @@ namespace Mvc3.Controllers
 
         public ActionResult UpdateStatus(int id)
         {
+            if (!Equals(Session["userid"], id)) return new HttpStatusCodeResult(403);
             User u = db.Users.Find(id);
             Post p = new Post();
             p.uid = u.Id;
@@ -129,13 +135,14 @@ namespace Mvc3.Controllers
             else return RedirectToAction("Index", "UserHome");
         }
         
-        public JsonResult updateLike()
+        public JsonResult updateLike(int id)
         {
            
-                Like l = db.Likes.Find();
+                Like l = db.Likes.Find(id);
                 l.count = l.count + 1;
+                db.SaveChanges();
 
-            return Json(this,JsonRequestBehavior.AllowGet);
+            return Json(l.count,JsonRequestBehavior.AllowGet);
 
 
         }
@@ -160,7 +167,7 @@ namespace Mvc3.Controllers
         }
         public ActionResult signOut()
         {
-            
+            Session.Abandon();
             return RedirectToAction("Index", "Home");
         }     
 

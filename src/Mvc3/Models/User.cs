@@ -39,7 +39,7 @@ namespace Mvc3.Models
 
         public void updateCheck(User u)
         {
-            db.Users.Add(u);
+            db.Entry(u).State = System.Data.Entity.EntityState.Modified;
             db.SaveChanges();
         }
 
