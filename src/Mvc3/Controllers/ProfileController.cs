@@ -11,6 +11,7 @@ namespace Mvc3.Controllers
     {
         // GET: /Profile/
         Database1Entities6 db = new Database1Entities6();
+        public static readonly string[] photoTypes = { ".png", ".jpg", ".jpeg", ".gif" };
      
         public ActionResult Index(User u)
         {
@@ -23,7 +24,7 @@ namespace Mvc3.Controllers
             User u1 = db.Users.Find(id);
             HttpPostedFileBase file = Request.Files["image"];
             string file1 = System.IO.Path.GetFileName(file.FileName);
-            if (Array.IndexOf(new[] { ".png", ".jpg", ".jpeg", ".gif" }, Path.GetExtension(file1).ToLower()) < 0) return new HttpStatusCodeResult(415);
+            if (Array.IndexOf(photoTypes, Path.GetExtension(file1).ToLower()) < 0) return new HttpStatusCodeResult(415);
             string directory = Server.MapPath("~/Images/" + file1);
             
             file.SaveAs(directory);

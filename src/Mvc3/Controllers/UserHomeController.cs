@@ -61,7 +61,7 @@ namespace Mvc3.Controllers
            string path = Server.MapPath("~/Images/");
            for (int i = 0; i < Request.Files.Count; i++)
             {
-                if (Array.IndexOf(new[] { ".png", ".jpg", ".jpeg", ".gif" }, Path.GetExtension(Request.Files[i].FileName).ToLower()) < 0) return new HttpStatusCodeResult(415);
+                if (Array.IndexOf(ProfileController.photoTypes, Path.GetExtension(Request.Files[i].FileName).ToLower()) < 0) return new HttpStatusCodeResult(415);
                 u.dp = "/Images/" + b + Path.GetFileName(Request.Files[i].FileName);
                 Request.Files[i].SaveAs(path + b + Path.GetFileName(Request.Files[i].FileName));
                 
