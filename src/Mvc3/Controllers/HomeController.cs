@@ -26,7 +26,7 @@ namespace Mvc3.Controllers
         [HttpPost]
         public ActionResult signupVerification(User user)
         {
-            iu.singup(user);
+            iu.signup(user);
             Session["username"] = user.Name;
             Session["userid"] = user.Id;
             var values = new System.Web.Routing.RouteValueDictionary(user);

@@ -4,7 +4,7 @@ namespace Mvc3.Models
     public class UserRepository : IUser
     {
         Database1Entities6 db = new Database1Entities6();
-        public void singup(User u)
+        public void signup(User u)
         {
             db.Users.Add(u);
             db.SaveChanges();
@@ -65,7 +65,7 @@ namespace Mvc3.Models
 
     public interface IUser
     {
-        void singup(User u);
+        void signup(User u);
 
         User checkUser(User u);
 
