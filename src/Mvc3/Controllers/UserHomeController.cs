@@ -72,8 +72,7 @@ namespace Mvc3.Controllers
         }
         public JsonResult Getcount(int Id)
         {
-            int? counts = iu.getLikes(Id);
-            return Json(counts, JsonRequestBehavior.AllowGet);
+            return Json(iu.getLikes(Id), JsonRequestBehavior.AllowGet);
         }
         public ActionResult addComment(int? Id)
         {
@@ -89,10 +88,9 @@ namespace Mvc3.Controllers
         }
         public ActionResult AddLike(int? Id)
         {
-           Database1Entities6 db1 = db;
             int uid = int.Parse(Session["userid"].ToString());
             string name = Session["username"].ToString();
-            var v = from x in db1.Likes
+            var v = from x in db.Likes
                     where x.pid == Id
                     select x;
             Like l1=null;
@@ -103,18 +101,17 @@ namespace Mvc3.Controllers
             
             if(l1!=null)
             {
-                Like c = l1;
-                c.count = c.count + 1;
-                db1.SaveChanges();
+                l1.count = l1.count + 1;
+                db.SaveChanges();
                 return RedirectToAction("Index");
             }
             else
             {
                 Like c = new Like();
-                c.pid = int.Parse(Id.ToString());
+                c.pid = Id.Value;
                 c.count = 1; 
-                db1.Likes.Add(c);
-                db1.SaveChanges();
+                db.Likes.Add(c);
+                db.SaveChanges();
                 return RedirectToAction("Index");
             }
               

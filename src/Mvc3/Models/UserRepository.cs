@@ -31,8 +31,7 @@ namespace Mvc3.Models
         public User CheckName(User u)
         {
 
-            User us = db.Users.FirstOrDefault(x => x.Name == u.Name);
-            return us;
+            return db.Users.FirstOrDefault(x => x.Name == u.Name);
         }
 
 
