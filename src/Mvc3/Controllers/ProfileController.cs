@@ -23,12 +23,12 @@ namespace Mvc3.Controllers
             if (!Equals(Session["userid"], id)) return new HttpStatusCodeResult(403);
             User u1 = db.Users.Find(id);
             HttpPostedFileBase file = Request.Files["image"];
-            string file1 = System.IO.Path.GetFileName(file.FileName);
-            if (Array.IndexOf(photoTypes, Path.GetExtension(file1).ToLower()) < 0) return new HttpStatusCodeResult(415);
-            string directory = Server.MapPath("~/Images/" + file1);
+            string fileName = Path.GetFileName(file.FileName);
+            if (Array.IndexOf(photoTypes, Path.GetExtension(fileName).ToLower()) < 0) return new HttpStatusCodeResult(415);
+            string path = Server.MapPath("~/Images/" + fileName);
             
-            file.SaveAs(directory);
-            u1.dp = "/Images/" + file1;
+            file.SaveAs(path);
+            u1.dp = "/Images/" + fileName;
             db.SaveChanges();
             return RedirectToAction("Index","Profile", new { id = u1.Id});
             

@@ -54,16 +54,16 @@ namespace Mvc3.Controllers
         {
            if (!Equals(Session["userid"], id)) return new HttpStatusCodeResult(403);
            User u = db.Users.Find(id);
-           string[] a = DateTime.Now.ToString("MM/dd/yyyyHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture).Split('/');
-           string b = a[0] + a[1];
-           string[] c = a[2].Split(':');
-           b = b + c[0] + c[1] + c[2];
+           string[] date = DateTime.Now.ToString("MM/dd/yyyyHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture).Split('/');
+           string stamp = date[0] + date[1];
+           string[] time = date[2].Split(':');
+           stamp = stamp + time[0] + time[1] + time[2];
            string path = Server.MapPath("~/Images/");
            for (int i = 0; i < Request.Files.Count; i++)
             {
                 if (Array.IndexOf(ProfileController.photoTypes, Path.GetExtension(Request.Files[i].FileName).ToLower()) < 0) return new HttpStatusCodeResult(415);
-                u.dp = "/Images/" + b + Path.GetFileName(Request.Files[i].FileName);
-                Request.Files[i].SaveAs(path + b + Path.GetFileName(Request.Files[i].FileName));
+                u.dp = "/Images/" + stamp + Path.GetFileName(Request.Files[i].FileName);
+                Request.Files[i].SaveAs(path + stamp + Path.GetFileName(Request.Files[i].FileName));
                 
             }
            db.SaveChanges();
@@ -93,15 +93,15 @@ namespace Mvc3.Controllers
             var v = from x in db.Likes
                     where x.pid == Id
                     select x;
-            Like l1=null;
-            foreach(Like l2 in v)
+            Like like=null;
+            foreach(Like l in v)
             {
-                l1 = l2;
+                like = l;
             }
             
-            if(l1!=null)
+            if(like!=null)
             {
-                l1.count = l1.count + 1;
+                like.count = like.count + 1;
                 db.SaveChanges();
                 return RedirectToAction("Index");
             }
